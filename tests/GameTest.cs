@@ -1,0 +1,50 @@
+using System;
+using System.IO;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+// The engine stand-in is static: one test at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// A fresh engine, its own PlayerPrefs file and the example's scenes for each test; the log is kept.
+/// </summary>
+public abstract class GameTest : IDisposable
+{
+    protected readonly StringWriter log = new StringWriter();
+    readonly TextWriter console = Console.Out;
+    readonly string prefsFile = Path.GetTempFileName();
+
+    protected GameTest()
+    {
+        Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", prefsFile);
+        Engine.Reset();
+        MainUtill.PlayBuySound = MainUtill.RefreshAllTxt = false;
+        gameplaymanager.missionFailedFlag = gameplaymanager.isNext = false;
+        Console.SetOut(log);
+        Scenes.Register();
+    }
+
+    public void Dispose()
+    {
+        Console.SetOut(console);
+        File.Delete(prefsFile);
+    }
+
+    // From the splash, as the program starts; then the scene the job lives in.
+    protected void Open(int scene)
+    {
+        SceneManager.LoadScene(0);
+        Engine.Frame();
+        if (scene > 0) Engine.Run(3.1f);
+        if (scene > 1)
+        {
+            SceneManager.LoadScene(scene);
+            Engine.Frame();
+        }
+    }
+
+    protected static GameObject Find(string path) => Program.Find(path);
+    protected static T Get<T>(string path) => Find(path).GetComponent<T>();
+}
