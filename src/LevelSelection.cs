@@ -99,9 +99,9 @@ public class LevelSelection : MonoBehaviour {
             Buttons[i].GetComponent<Button>().enabled = false;
         }
 
-        // Child 1 of each button is hidden for the unlocked range. Below 9 this covers indices
-        // 0..missionUnlocked. At 9 or more it covers 0..missionUnlocked-1.
-        if (missionUnlocked < 9) {
+        // Child 1 of each button is hidden for the unlocked range. Below 10 this covers indices
+        // 0..missionUnlocked. At 10 or more it covers 0..missionUnlocked-1.
+        if (missionUnlocked < 10) {
             for(int i=0;i<missionUnlocked + 1; i++)
             {
                 Buttons[i].transform.GetChild(1).gameObject.SetActive(false);
@@ -184,7 +184,9 @@ public class LevelSelection : MonoBehaviour {
         AsyncOperation operation = SceneManager.LoadSceneAsync(sceneIndex);
         while (!operation.isDone)
         {
-            float progress = Mathf.Clamp01(operation.progress / .1f);
+            // Async load progress stops at 0.9 until the scene activates, so dividing by 0.9 fills
+            // the readout to 100.
+            float progress = Mathf.Clamp01(operation.progress / 0.9f);
             LoadingTXT.text = (progress * 100).ToString("0"); 
 
             yield return null;

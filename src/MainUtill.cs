@@ -353,6 +353,7 @@ public class MainUtill : MonoBehaviour {
 	}
 
 	public void ShowRewardVideo(){
+		WLSDKManager.Instance.CallRewardedVideoAd(RewardedVideoAdType.ShopCoin_200, onRewardedVideoCompleted);
 	}
 
 	public void onRewardedVideoCompleted() {

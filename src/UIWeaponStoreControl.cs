@@ -128,8 +128,8 @@ public class UIWeaponStoreControl : MonoBehaviour {
         // Badges are only ever switched on here, never off, and only when the panel is enabled.
         int count = 0;
         int curMissionIndex = GameDataManager.Instance.GetMission();
-        // Mission index 9 is read as all levels unlocked.
-        if (curMissionIndex == 9)
+        // Mission index 9 or more is read as all levels unlocked.
+        if (curMissionIndex >= 9)
         {
             LockMapUnLockPic.SetActive(true);
             count++;

@@ -88,9 +88,8 @@ namespace UnityStandardAssets.Utility
         private IEnumerator ReloadLevel(Entry entry)
         {
             yield return new WaitForSeconds(entry.delay);
-            // Index 1 is the second currently loaded scene, not a build index; fewer than two
-            // loaded scenes makes this throw.
-            SceneManager.LoadScene(SceneManager.GetSceneAt(1).name);
+            // Index 0 is the first currently loaded scene, not a build index: the current scene.
+            SceneManager.LoadScene(SceneManager.GetSceneAt(0).name);
         }
     }
 }
