@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using UnityEngine.UI;
 using Xunit;
 
 // The engine stand-in is static: one test at a time.
@@ -47,4 +48,22 @@ public abstract class GameTest : IDisposable
 
     protected static GameObject Find(string path) => Program.Find(path);
     protected static T Get<T>(string path) => Find(path).GetComponent<T>();
+    protected static bool Active(string path) => Find(path).activeInHierarchy;
+    protected static string Text(string path) => Get<Text>(path).text;
+    protected static MainUtill Menu => Get<MainUtill>("Menu");
+    protected static gameplaymanager Game => Get<gameplaymanager>("GameManager");
+    protected int Count(string logged) => log.ToString().Split(logged).Length - 1;
+
+    // What a menu button does: hides the main menu and shows the panel at once.
+    protected static void ShowPanel(string path)
+    {
+        Menu.DisableGameObject(Find("Menu/MainMenu"));
+        Menu.ShowAdds(Find(path));
+        Engine.Frame();
+    }
+
+    protected static void Prefs(params (string key, int value)[] values)
+    {
+        foreach ((string key, int value) in values) PlayerPrefs.SetInt(key, value);
+    }
 }
