@@ -43,6 +43,7 @@ public abstract class GameTest : IDisposable
         {
             SceneManager.LoadScene(scene);
             Engine.Frame();
+            Engine.Frame();
         }
     }
 
