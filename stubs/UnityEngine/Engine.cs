@@ -32,7 +32,7 @@ namespace UnityEngine
             internal int frame;
         }
 
-        public const float FrameStep = 1f / 60f;
+        const float FrameStep = 1f / 60f;
         internal static bool building;
         internal static List<GameObject> objects = new List<GameObject>();
         internal static List<Behaviour> behaviours = new List<Behaviour>();

@@ -135,7 +135,6 @@ namespace UnityEngine
             get => gameObject.parentObj?.transform;
             set => gameObject.SetParent(value?.gameObject);
         }
-        public int childCount => gameObject.children.Count;
         public Transform GetChild(int index) => gameObject.children[index].transform;
 
         // Finds a descendant by its path of names ("a/b"), inactive ones too.
