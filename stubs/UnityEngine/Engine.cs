@@ -184,7 +184,7 @@ namespace UnityEngine
                 if (g.parentObj == null && !g.kept) Kill(g);
             SceneName = scenes[index].name;
             Console.WriteLine("[scene " + index + " \"" + SceneName + "\" loaded]");
-            List<GameObject> before = new List<GameObject>(objects);
+            int first = objects.Count;
             building = true;
             try
             {
@@ -194,8 +194,8 @@ namespace UnityEngine
             {
                 building = false;
             }
-            foreach (GameObject g in objects.ToArray())
-                if (g.parentObj == null && !before.Contains(g)) g.Refresh();
+            foreach (GameObject g in objects.GetRange(first, objects.Count - first))
+                if (g.parentObj == null) g.Refresh();
         }
     }
 
