@@ -74,6 +74,8 @@ public class UIWeaponStoreControl : MonoBehaviour {
         else
         {
             UnLockAllWeapon();
+            shopPanelControl.UpdateShopCoinNum(tempCoin);
+            UpdateLockStateUI();
         }
     }
 
@@ -93,6 +95,8 @@ public class UIWeaponStoreControl : MonoBehaviour {
             Debug.Log("解锁武器地图");
             UnLockAllMap();
             UnLockAllWeapon();           
+            shopPanelControl.UpdateShopCoinNum(tempCoin);
+            UpdateLockStateUI();
         }
     }
     //单位数量，可以为负数
@@ -125,7 +129,7 @@ public class UIWeaponStoreControl : MonoBehaviour {
     /// </summary>
     void UpdateLockStateUI()
     {
-        // Badges are only ever switched on here, never off, and only when the panel is enabled.
+        // Badges are only ever switched on here, never off: on enable and after each purchase.
         int count = 0;
         int curMissionIndex = GameDataManager.Instance.GetMission();
         // Mission index 9 or more is read as all levels unlocked.

@@ -39,22 +39,20 @@ public class ShopTests : GameTest
     [Fact]
     public void WeaponStoreSellsItsOffersAndShowsWhatIsOwned()
     {
-        OpenShop(("PlayerCoins", 42000));
+        OpenShop(("PlayerCoins", 42000), ("Mission", 9));
+        Assert.True(Active(Store + "Unlock Levels/UnLock"));
+        Assert.False(Active(Store + "Unlock Weaons/UnLock") || Active(Store + "Unlock Everything/UnLock"));
         Program.Click(Store + "Unlock Weaons/GetBtn");
         Assert.Equal(22000, PlayerPrefs.GetInt("PlayerCoins"));
         for (int i = 0; i < 7; i++) Assert.Equal(1, PlayerPrefs.GetInt("V" + i + "L"));
-        Assert.Equal(0, PlayerPrefs.GetInt("Mission"));
-        Menu.OnExitShop();
-        Menu.ShowShopFromVehicle();
-        Assert.True(Active(Store + "Unlock Weaons/UnLock"));
-        Assert.False(Active(Store + "Unlock Levels/UnLock") || Active(Store + "Unlock Everything/UnLock"));
+        Assert.Equal(9, PlayerPrefs.GetInt("Mission"));
+        Assert.Equal("22000", Text("Menu/Shop/CoinsText4"));
+        Assert.True(Active(Store + "Unlock Weaons/UnLock") && Active(Store + "Unlock Everything/UnLock"));
 
         Program.Click(Store + "Unlock Everything/GetBtn");
         Assert.Equal(0, PlayerPrefs.GetInt("PlayerCoins"));
         Assert.Equal(10, PlayerPrefs.GetInt("Mission"));
-        Menu.OnExitShop();
-        Menu.ShowShopFromVehicle();
-        Assert.True(Active(Store + "Unlock Levels/UnLock") && Active(Store + "Unlock Everything/UnLock"));
+        Assert.Equal("0", Text("Menu/Shop/CoinsText4"));
 
         Program.Click(Store + "Unlock Weaons/GetBtn");
         Assert.True(Active(Store + "tipPanel"));
