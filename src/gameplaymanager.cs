@@ -14,8 +14,8 @@ public class gameplaymanager : MonoBehaviour
     public GameObject Playerobj , CircleParticles , mainCamera , parachuteDrop , shootingUI , parachuteUI;
 
     /// <summary>
-    /// These statics outlive scene loads, so Start clears landingFlag and missionCompleteFlag for
-    /// each new mission.
+    /// These statics outlive scene loads, so Start clears landingFlag, missionCompleteFlag and
+    /// missionFailedFlag for each new mission.
     /// </summary>
     public static bool missionCompleteFlag = false;
     public static bool missionFailedFlag = false;
@@ -48,6 +48,7 @@ public class gameplaymanager : MonoBehaviour
         CoverShooter.Crosshair.GameComplete = false;
         landingFlag = false;
         missionCompleteFlag = false;
+        missionFailedFlag = false;
 
         currentMission = PlayerPrefs.GetInt("MS");
         gunSelected = PlayerPrefs.GetInt("VS");
@@ -253,10 +254,9 @@ public class gameplaymanager : MonoBehaviour
 
         loadingPanal.SetActive(true);
         Invoke("LoadingSceneNext", 1.5f);
-        // The next scene's Start reads "MS", so it is written and saved here before loading.
+        // The mission screen re-selects "MS" in the menu, so it is written and saved before loading.
         PlayerPrefs.SetInt("MS", currentMission + 1);
         PlayerPrefs.Save();
-        AsyncOperation operation = SceneManager.LoadSceneAsync(2);
 
     }
     public void LoadingSceneNext()

@@ -112,6 +112,9 @@ public class GameplayTests : GameTest
         Assert.True(Active(Manager + "CompletePanel"));
         Assert.False(Active(Manager + "FailPanel"));
         Assert.Equal(250, PlayerPrefs.GetInt("PlayerCoins"));
+        Game.OnclickRestart();
+        Engine.Run(1.6f);
+        Assert.False(Crosshair.GameComplete);
     }
 
     [Fact]
@@ -136,17 +139,20 @@ public class GameplayTests : GameTest
         Engine.Run(0.2f);
         Assert.Equal(2, Count("\"Gameplay\" loaded"));
 
-        Game.OnClickNext();
-        Engine.Run(0.1f);
-        Assert.Equal(4, PlayerPrefs.GetInt("MS"));
-        Assert.Equal(1, PlayerPrefs.GetInt("Next"));
-        Assert.Equal(3, Count("\"Gameplay\" loaded"));
-        Assert.True(Active(Manager + "Mission4"));
-
         Game.OnClickMainMenu();
         Text readout = Get<Text>(Manager + "LoadingPanel/LoadingTXT");
         Engine.Run(0.1f);
         Assert.Equal("100", readout.text);
+        Assert.Equal("MainMenu", Engine.SceneName);
+        Assert.False(Active("Menu/WeaponSelection"));
+
+        Open(2);
+        Game.OnClickNext();
+        Engine.Run(1.4f);
+        Assert.Equal(4, PlayerPrefs.GetInt("MS"));
+        Assert.Equal(1, PlayerPrefs.GetInt("Next"));
+        Assert.True(Active(Manager + "LoadingPanel"));
+        Engine.Run(0.2f);
         Assert.Equal("MainMenu", Engine.SceneName);
         Assert.True(Active("Menu/WeaponSelection"));
     }
