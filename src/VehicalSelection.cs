@@ -184,7 +184,7 @@ public class VehicalSelection : MonoBehaviour {
     }
     public void NextPanel() {
         BlackScreen.SetActive(true);
-        LeanTween.alpha(BlackScreen.GetComponent<RectTransform>(), 255, 0.25F);
+        LeanTween.alpha(BlackScreen.GetComponent<RectTransform>(), 1, 0.25F);
         Next.SetActive(true);
         Debug.Log(BusNumber + " 测试 "+Busues);
     }
@@ -218,7 +218,7 @@ public class VehicalSelection : MonoBehaviour {
 
     public void BackPanel() {
         BlackScreen.SetActive(true);
-        LeanTween.alpha(BlackScreen.GetComponent<RectTransform>(), 255, 0.25F);
+        LeanTween.alpha(BlackScreen.GetComponent<RectTransform>(), 1, 0.25F);
         Back.SetActive(true);
         // Same 0.25 s pairing as in OnEnable, so the overlay is removed once the fade finishes.
         Invoke("DisableBlackScreen", 0.25F);
@@ -716,14 +716,15 @@ public class VehicalSelection : MonoBehaviour {
     }
 
     /// <summary>
-    /// Puts the current gun's material back on its base texture. Each pass of the loop makes the
-    /// same assignment.
+    /// Puts the current gun's material back on its base texture and hides the skin buy button of
+    /// the previewed skin. Each pass of the loop makes the same assignment.
     /// </summary>
     public void ResetTextures() {
         for (int i = 0; i < 7; i++) {
             temp = BusNumber * 3;
             weaponMats[BusNumber].mainTexture = WeaponTexture[temp];
         }
+        SkinBuyBtn.SetActive(false);
     }
 
     /// <summary>

@@ -70,7 +70,11 @@ public class WeaponTests : GameTest
     [Fact]
     public void SkinsArePreviewedBoughtOrUnlockedForAVideo()
     {
-        OpenWeapons(("PlayerCoins", 12000));
+        OpenWeapons(("PlayerCoins", 12000), ("V1L", 1), ("V1L2", 1));
+        Weapons.ClickSecondImage();
+        Weapons.OnClickRight();
+        Assert.False(Active(Screen + "SkinBuyBtn"));
+        Weapons.OnClickLeft();
         Weapons.ClickSecondImage();
         Assert.Equal("Gun0Texture1", Texture(0));
         Assert.Equal("12000", Text(Screen + "priceTxt"));
