@@ -120,7 +120,7 @@ public class LevelSelection : MonoBehaviour {
     {
         Current.SetActive(false);
         BlackScreen.SetActive(true);
-        LeanTween.alpha(BlackScreen.GetComponent<RectTransform>(), 255, 0.25f);
+        LeanTween.alpha(BlackScreen.GetComponent<RectTransform>(), 1, 0.25f);
 
         Next.SetActive(true);
     }
@@ -129,7 +129,7 @@ public class LevelSelection : MonoBehaviour {
     {
         Current.SetActive(false);
         BlackScreen.SetActive(true);
-        LeanTween.alpha(BlackScreen.GetComponent<RectTransform>(), 255, 0.25f);
+        LeanTween.alpha(BlackScreen.GetComponent<RectTransform>(), 1, 0.25f);
 
         Back.SetActive(true);
     }

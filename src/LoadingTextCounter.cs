@@ -11,7 +11,9 @@ public class LoadingTextCounter : MonoBehaviour {
 
 	void OnEnable () {
 		LoadingText.text = counter + " ";
-		// Starts after 1 s, then copies counter into the text every 0.01 s.
+		// Starts after 1 s, then copies counter into the text every 0.01 s. The timer of an earlier
+		// enable is dropped first, so only one runs.
+		CancelInvoke ("Repeat");
 		InvokeRepeating ("Repeat", 1F, 0.01F);
 	}
 	

@@ -14,7 +14,7 @@ namespace UnityStandardAssets.Utility
             public GameObject target; // the game object to target
             public Action action; // the action to take on the target
             /// <summary>
-            /// Seconds, counted from when Awake or OnEnable schedules the entry.
+            /// Seconds, counted from when OnEnable schedules the entry.
             /// </summary>
             public float delay; // the time from Start that the action should be undertaken
         }
@@ -40,11 +40,12 @@ namespace UnityStandardAssets.Utility
 
         public void OnEnable()
         {
-            // Each enable schedules every entry again, with delays counted from that enable.
-            Awake();
+            // Each enable, the first included, schedules every entry again, with delays counted from
+            // that enable.
+            Schedule();
         }
 
-        void Awake()
+        void Schedule()
         {
             foreach (Entry entry in entries.entries)
             {
