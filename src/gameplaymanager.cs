@@ -184,11 +184,12 @@ public class gameplaymanager : MonoBehaviour
         PlayerPrefs.Save();
         CoverShooter.Crosshair.GameComplete = true;
 
-        // Invoke runs on scaled time, so this delay passes before showponal sets timeScale to 0.
-        Invoke("showponal", 3);
+        // Invoke runs on scaled time, so this delay passes before ShowCompletePanel sets timeScale
+        // to 0.
+        Invoke("ShowCompletePanel", 3);
         
     }
-    public void showponal()
+    public void ShowCompletePanel()
     {
         // timeScale 0 freezes gameplay and scaled Invoke timers until a button sets it back to 1.
         Time.timeScale = 0f;
@@ -199,9 +200,9 @@ public class gameplaymanager : MonoBehaviour
     public void MissionFailedFun()
     {
         CoverShooter.Crosshair.GameComplete = true;
-        Invoke("showponalFilled", 5);
+        Invoke("ShowFailPanel", 5);
     }
-    public void showponalFilled()
+    public void ShowFailPanel()
     {
         Time.timeScale = 0f;
         failPanal.SetActive(true);
