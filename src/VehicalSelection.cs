@@ -29,7 +29,7 @@ public class VehicalSelection : MonoBehaviour {
     public GameObject skinLock1, skinLock2, buyImage;
     public Text priceTxt;
     public GameObject Guns;
-    int firstSKinPrice, secondSkinPrice;
+    int firstSkinPrice, secondSkinPrice;
     //button 
     public GameObject Lock, UnlockBtn, SkinBuyBtn;
     int playercoins;
@@ -59,7 +59,7 @@ public class VehicalSelection : MonoBehaviour {
     /// </summary>
     public Texture[] WeaponTexture;
     public Image[] WeaponPlaces;
-    string ss = string.Empty;
+    string unlockKey = string.Empty;
 
 
 
@@ -68,7 +68,7 @@ public class VehicalSelection : MonoBehaviour {
 
     public GameObject[] Busues;
     int skinIndex;
-    int temp;
+    int baseIndex;
 
     /// <summary>
     /// Runs before Start on the first enable, and again each time the screen is shown.
@@ -92,18 +92,18 @@ public class VehicalSelection : MonoBehaviour {
     // Use this for initialization
     void Start() {
         // Skin prices are fixed here. Inspector values do not apply to them.
-        firstSKinPrice = 12000;
+        firstSkinPrice = 12000;
         secondSkinPrice = 20000;
 
         // Shows the skin padlocks for the gun on show, which is gun 0 at this point.
-        ss = "V" + BusNumber + "L" + 2;
-        if (PlayerPrefs.GetInt(ss) == 0) {
+        unlockKey = "V" + BusNumber + "L" + 2;
+        if (PlayerPrefs.GetInt(unlockKey) == 0) {
             skinLock1.SetActive(true);
         } else {
             skinLock1.SetActive(false);
         }
-        ss = "V" + BusNumber + "L" + 3;
-        if (PlayerPrefs.GetInt(ss) == 0) {
+        unlockKey = "V" + BusNumber + "L" + 3;
+        if (PlayerPrefs.GetInt(unlockKey) == 0) {
             skinLock2.SetActive(true);
         } else {
             skinLock2.SetActive(false);
@@ -112,8 +112,8 @@ public class VehicalSelection : MonoBehaviour {
         // Puts each gun's material back on its base texture (index i*3), so a skin preview does
         // not carry over. weaponMats needs at least Busues.Length entries.
         for (int i = 0; i < Busues.Length; i++) {
-            temp = i * 3;
-            weaponMats[i].mainTexture = WeaponTexture[temp];
+            baseIndex = i * 3;
+            weaponMats[i].mainTexture = WeaponTexture[baseIndex];
         }
         playercoins = PlayerPrefs.GetInt("PlayerCoins");
         userCoin.text = playercoins.ToString();
@@ -235,15 +235,15 @@ public class VehicalSelection : MonoBehaviour {
         // Branches cover indexes 0 through 7. Any other value only refreshes the thumbnails below.
         if (BusNumber == 0) {
             UnlockBtn.SetActive(false);
-            Lock.SetActive(false); ;
-            ss = "V" + BusNumber + "L" + 2;
-            if (PlayerPrefs.GetInt(ss) == 0) {
+            Lock.SetActive(false);
+            unlockKey = "V" + BusNumber + "L" + 2;
+            if (PlayerPrefs.GetInt(unlockKey) == 0) {
                 skinLock1.SetActive(true);
             } else {
                 skinLock1.SetActive(false);
             }
-            ss = "V" + BusNumber + "L" + 3;
-            if (PlayerPrefs.GetInt(ss) == 0) {
+            unlockKey = "V" + BusNumber + "L" + 3;
+            if (PlayerPrefs.GetInt(unlockKey) == 0) {
                 skinLock2.SetActive(true);
             } else {
                 skinLock2.SetActive(false);
@@ -254,20 +254,20 @@ public class VehicalSelection : MonoBehaviour {
             Busues[BusNumber].SetActive(false);
             BusNumber--;
             Busues[BusNumber].SetActive(true);
-            ss = "V" + BusNumber + "L";
+            unlockKey = "V" + BusNumber + "L";
 
             Lock.SetActive(false);
             UnlockBtn.SetActive(false);
             priceTxt.text = VehicalPrices[BusNumber].ToString();
 
-            ss = "V" + BusNumber + "L" + 2;
-            if (PlayerPrefs.GetInt(ss) == 0) {
+            unlockKey = "V" + BusNumber + "L" + 2;
+            if (PlayerPrefs.GetInt(unlockKey) == 0) {
                 skinLock1.SetActive(true);
             } else {
                 skinLock1.SetActive(false);
             }
-            ss = "V" + BusNumber + "L" + 3;
-            if (PlayerPrefs.GetInt(ss) == 0) {
+            unlockKey = "V" + BusNumber + "L" + 3;
+            if (PlayerPrefs.GetInt(unlockKey) == 0) {
                 skinLock2.SetActive(true);
             } else {
                 skinLock2.SetActive(false);
@@ -278,8 +278,8 @@ public class VehicalSelection : MonoBehaviour {
             Busues[BusNumber].SetActive(false);
             BusNumber--;
             Busues[BusNumber].SetActive(true);
-            ss = "V" + BusNumber + "L";
-            if (PlayerPrefs.GetInt(ss) == 0) {
+            unlockKey = "V" + BusNumber + "L";
+            if (PlayerPrefs.GetInt(unlockKey) == 0) {
                 Lock.SetActive(true);
                 buyImage.SetActive(true);
                 UnlockBtn.SetActive(true);
@@ -290,14 +290,14 @@ public class VehicalSelection : MonoBehaviour {
                 UnlockBtn.SetActive(false);
             }
             priceTxt.text = VehicalPrices[BusNumber].ToString();
-            ss = "V" + BusNumber + "L" + 2;
-            if (PlayerPrefs.GetInt(ss) == 0) {
+            unlockKey = "V" + BusNumber + "L" + 2;
+            if (PlayerPrefs.GetInt(unlockKey) == 0) {
                 skinLock1.SetActive(true);
             } else {
                 skinLock1.SetActive(false);
             }
-            ss = "V" + BusNumber + "L" + 3;
-            if (PlayerPrefs.GetInt(ss) == 0) {
+            unlockKey = "V" + BusNumber + "L" + 3;
+            if (PlayerPrefs.GetInt(unlockKey) == 0) {
                 skinLock2.SetActive(true);
             } else {
                 skinLock2.SetActive(false);
@@ -307,8 +307,8 @@ public class VehicalSelection : MonoBehaviour {
             Busues[BusNumber].SetActive(false);
             BusNumber--;
             Busues[BusNumber].SetActive(true);
-            ss = "V" + BusNumber + "L";
-            if (PlayerPrefs.GetInt(ss) == 0) {
+            unlockKey = "V" + BusNumber + "L";
+            if (PlayerPrefs.GetInt(unlockKey) == 0) {
                 Lock.SetActive(true);
                 UnlockBtn.SetActive(true);
                 SkinBuyBtn.SetActive(false);
@@ -319,14 +319,14 @@ public class VehicalSelection : MonoBehaviour {
                 buyImage.SetActive(false);
             }
             priceTxt.text = VehicalPrices[BusNumber].ToString();
-            ss = "V" + BusNumber + "L" + 2;
-            if (PlayerPrefs.GetInt(ss) == 0) {
+            unlockKey = "V" + BusNumber + "L" + 2;
+            if (PlayerPrefs.GetInt(unlockKey) == 0) {
                 skinLock1.SetActive(true);
             } else {
                 skinLock1.SetActive(false);
             }
-            ss = "V" + BusNumber + "L" + 3;
-            if (PlayerPrefs.GetInt(ss) == 0) {
+            unlockKey = "V" + BusNumber + "L" + 3;
+            if (PlayerPrefs.GetInt(unlockKey) == 0) {
                 skinLock2.SetActive(true);
             } else {
                 skinLock2.SetActive(false);
@@ -336,8 +336,8 @@ public class VehicalSelection : MonoBehaviour {
             Busues[BusNumber].SetActive(false);
             BusNumber--;
             Busues[BusNumber].SetActive(true);
-            ss = "V" + BusNumber + "L";
-            if (PlayerPrefs.GetInt(ss) == 0) {
+            unlockKey = "V" + BusNumber + "L";
+            if (PlayerPrefs.GetInt(unlockKey) == 0) {
                 Lock.SetActive(true);
                 UnlockBtn.SetActive(true);
                 SkinBuyBtn.SetActive(false);
@@ -348,14 +348,14 @@ public class VehicalSelection : MonoBehaviour {
                 buyImage.SetActive(false);
             }
             priceTxt.text = VehicalPrices[BusNumber].ToString();
-            ss = "V" + BusNumber + "L" + 2;
-            if (PlayerPrefs.GetInt(ss) == 0) {
+            unlockKey = "V" + BusNumber + "L" + 2;
+            if (PlayerPrefs.GetInt(unlockKey) == 0) {
                 skinLock1.SetActive(true);
             } else {
                 skinLock1.SetActive(false);
             }
-            ss = "V" + BusNumber + "L" + 3;
-            if (PlayerPrefs.GetInt(ss) == 0) {
+            unlockKey = "V" + BusNumber + "L" + 3;
+            if (PlayerPrefs.GetInt(unlockKey) == 0) {
                 skinLock2.SetActive(true);
             } else {
                 skinLock2.SetActive(false);
@@ -365,8 +365,8 @@ public class VehicalSelection : MonoBehaviour {
             Busues[BusNumber].SetActive(false);
             BusNumber--;
             Busues[BusNumber].SetActive(true);
-            ss = "V" + BusNumber + "L";
-            if (PlayerPrefs.GetInt(ss) == 0) {
+            unlockKey = "V" + BusNumber + "L";
+            if (PlayerPrefs.GetInt(unlockKey) == 0) {
                 Lock.SetActive(true);
                 UnlockBtn.SetActive(true);
                 SkinBuyBtn.SetActive(false);
@@ -377,14 +377,14 @@ public class VehicalSelection : MonoBehaviour {
                 buyImage.SetActive(false);
             }
             priceTxt.text = VehicalPrices[BusNumber].ToString();
-            ss = "V" + BusNumber + "L" + 2;
-            if (PlayerPrefs.GetInt(ss) == 0) {
+            unlockKey = "V" + BusNumber + "L" + 2;
+            if (PlayerPrefs.GetInt(unlockKey) == 0) {
                 skinLock1.SetActive(true);
             } else {
                 skinLock1.SetActive(false);
             }
-            ss = "V" + BusNumber + "L" + 3;
-            if (PlayerPrefs.GetInt(ss) == 0) {
+            unlockKey = "V" + BusNumber + "L" + 3;
+            if (PlayerPrefs.GetInt(unlockKey) == 0) {
                 skinLock2.SetActive(true);
             } else {
                 skinLock2.SetActive(false);
@@ -394,8 +394,8 @@ public class VehicalSelection : MonoBehaviour {
             Busues[BusNumber].SetActive(false);
             BusNumber--;
             Busues[BusNumber].SetActive(true);
-            ss = "V" + BusNumber + "L";
-            if (PlayerPrefs.GetInt(ss) == 0) {
+            unlockKey = "V" + BusNumber + "L";
+            if (PlayerPrefs.GetInt(unlockKey) == 0) {
                 Lock.SetActive(true);
                 UnlockBtn.SetActive(true);
                 SkinBuyBtn.SetActive(false);
@@ -406,14 +406,14 @@ public class VehicalSelection : MonoBehaviour {
                 buyImage.SetActive(false);
             }
             priceTxt.text = VehicalPrices[BusNumber].ToString();
-            ss = "V" + BusNumber + "L" + 2;
-            if (PlayerPrefs.GetInt(ss) == 0) {
+            unlockKey = "V" + BusNumber + "L" + 2;
+            if (PlayerPrefs.GetInt(unlockKey) == 0) {
                 skinLock1.SetActive(true);
             } else {
                 skinLock1.SetActive(false);
             }
-            ss = "V" + BusNumber + "L" + 3;
-            if (PlayerPrefs.GetInt(ss) == 0) {
+            unlockKey = "V" + BusNumber + "L" + 3;
+            if (PlayerPrefs.GetInt(unlockKey) == 0) {
                 skinLock2.SetActive(true);
             } else {
                 skinLock2.SetActive(false);
@@ -423,8 +423,8 @@ public class VehicalSelection : MonoBehaviour {
             Busues[BusNumber].SetActive(false);
             BusNumber--;
             Busues[BusNumber].SetActive(true);
-            ss = "V" + BusNumber + "L";
-            if (PlayerPrefs.GetInt(ss) == 0) {
+            unlockKey = "V" + BusNumber + "L";
+            if (PlayerPrefs.GetInt(unlockKey) == 0) {
                 Lock.SetActive(true);
                 UnlockBtn.SetActive(true);
                 SkinBuyBtn.SetActive(false);
@@ -435,14 +435,14 @@ public class VehicalSelection : MonoBehaviour {
                 buyImage.SetActive(false);
             }
             priceTxt.text = VehicalPrices[BusNumber].ToString();
-            ss = "V" + BusNumber + "L" + 2;
-            if (PlayerPrefs.GetInt(ss) == 0) {
+            unlockKey = "V" + BusNumber + "L" + 2;
+            if (PlayerPrefs.GetInt(unlockKey) == 0) {
                 skinLock1.SetActive(true);
             } else {
                 skinLock1.SetActive(false);
             }
-            ss = "V" + BusNumber + "L" + 3;
-            if (PlayerPrefs.GetInt(ss) == 0) {
+            unlockKey = "V" + BusNumber + "L" + 3;
+            if (PlayerPrefs.GetInt(unlockKey) == 0) {
                 skinLock2.SetActive(true);
             } else {
                 skinLock2.SetActive(false);
@@ -450,10 +450,10 @@ public class VehicalSelection : MonoBehaviour {
         }
         // Points the three thumbnail slots at the current gun's base, first skin and second skin.
         // For gun 4 that is indexes 12, 13 and 14.
-        temp = BusNumber * 3;
-        WeaponPlaces[0].sprite = WeaponImages[temp];
-        WeaponPlaces[1].sprite = WeaponImages[temp + 1];
-        WeaponPlaces[2].sprite = WeaponImages[temp + 2];
+        baseIndex = BusNumber * 3;
+        WeaponPlaces[0].sprite = WeaponImages[baseIndex];
+        WeaponPlaces[1].sprite = WeaponImages[baseIndex + 1];
+        WeaponPlaces[2].sprite = WeaponImages[baseIndex + 2];
     }
     /// <summary>
     /// Steps one gun right. Only indexes 0 through 5 advance, so this button never takes BusNumber
@@ -465,11 +465,10 @@ public class VehicalSelection : MonoBehaviour {
             Busues[BusNumber].SetActive(false);
             BusNumber++;
             Busues[BusNumber].SetActive(true);
-            ss = "V" + BusNumber + "L";
-            if (PlayerPrefs.GetInt(ss) == 0) {
+            unlockKey = "V" + BusNumber + "L";
+            if (PlayerPrefs.GetInt(unlockKey) == 0) {
                 Lock.SetActive(true);
                 UnlockBtn.SetActive(true);
-                SkinBuyBtn.SetActive(false);
                 SkinBuyBtn.SetActive(false);
                 buyImage.SetActive(true);
             } else {
@@ -478,14 +477,14 @@ public class VehicalSelection : MonoBehaviour {
                 buyImage.SetActive(false);
             }
             priceTxt.text = VehicalPrices[BusNumber].ToString();
-            ss = "V" + BusNumber + "L" + 2;
-            if (PlayerPrefs.GetInt(ss) == 0) {
+            unlockKey = "V" + BusNumber + "L" + 2;
+            if (PlayerPrefs.GetInt(unlockKey) == 0) {
                 skinLock1.SetActive(true);
             } else {
                 skinLock1.SetActive(false);
             }
-            ss = "V" + BusNumber + "L" + 3;
-            if (PlayerPrefs.GetInt(ss) == 0) {
+            unlockKey = "V" + BusNumber + "L" + 3;
+            if (PlayerPrefs.GetInt(unlockKey) == 0) {
                 skinLock2.SetActive(true);
             } else {
                 skinLock2.SetActive(false);
@@ -495,8 +494,8 @@ public class VehicalSelection : MonoBehaviour {
             Busues[BusNumber].SetActive(false);
             BusNumber++;
             Busues[BusNumber].SetActive(true);
-            ss = "V" + BusNumber + "L";
-            if (PlayerPrefs.GetInt(ss) == 0) {
+            unlockKey = "V" + BusNumber + "L";
+            if (PlayerPrefs.GetInt(unlockKey) == 0) {
                 Lock.SetActive(true);
                 UnlockBtn.SetActive(true);
                 SkinBuyBtn.SetActive(false);
@@ -507,14 +506,14 @@ public class VehicalSelection : MonoBehaviour {
                 buyImage.SetActive(false);
             }
             priceTxt.text = VehicalPrices[BusNumber].ToString();
-            ss = "V" + BusNumber + "L" + 2;
-            if (PlayerPrefs.GetInt(ss) == 0) {
+            unlockKey = "V" + BusNumber + "L" + 2;
+            if (PlayerPrefs.GetInt(unlockKey) == 0) {
                 skinLock1.SetActive(true);
             } else {
                 skinLock1.SetActive(false);
             }
-            ss = "V" + BusNumber + "L" + 3;
-            if (PlayerPrefs.GetInt(ss) == 0) {
+            unlockKey = "V" + BusNumber + "L" + 3;
+            if (PlayerPrefs.GetInt(unlockKey) == 0) {
                 skinLock2.SetActive(true);
             } else {
                 skinLock2.SetActive(false);
@@ -524,8 +523,8 @@ public class VehicalSelection : MonoBehaviour {
             Busues[BusNumber].SetActive(false);
             BusNumber++;
             Busues[BusNumber].SetActive(true);
-            ss = "V" + BusNumber + "L";
-            if (PlayerPrefs.GetInt(ss) == 0) {
+            unlockKey = "V" + BusNumber + "L";
+            if (PlayerPrefs.GetInt(unlockKey) == 0) {
                 Lock.SetActive(true);
                 UnlockBtn.SetActive(true);
                 SkinBuyBtn.SetActive(false);
@@ -536,14 +535,14 @@ public class VehicalSelection : MonoBehaviour {
                 buyImage.SetActive(false);
             }
             priceTxt.text = VehicalPrices[BusNumber].ToString();
-            ss = "V" + BusNumber + "L" + 2;
-            if (PlayerPrefs.GetInt(ss) == 0) {
+            unlockKey = "V" + BusNumber + "L" + 2;
+            if (PlayerPrefs.GetInt(unlockKey) == 0) {
                 skinLock1.SetActive(true);
             } else {
                 skinLock1.SetActive(false);
             }
-            ss = "V" + BusNumber + "L" + 3;
-            if (PlayerPrefs.GetInt(ss) == 0) {
+            unlockKey = "V" + BusNumber + "L" + 3;
+            if (PlayerPrefs.GetInt(unlockKey) == 0) {
                 skinLock2.SetActive(true);
             } else {
                 skinLock2.SetActive(false);
@@ -553,8 +552,8 @@ public class VehicalSelection : MonoBehaviour {
             Busues[BusNumber].SetActive(false);
             BusNumber++;
             Busues[BusNumber].SetActive(true);
-            ss = "V" + BusNumber + "L";
-            if (PlayerPrefs.GetInt(ss) == 0) {
+            unlockKey = "V" + BusNumber + "L";
+            if (PlayerPrefs.GetInt(unlockKey) == 0) {
                 Lock.SetActive(true);
                 UnlockBtn.SetActive(true);
                 SkinBuyBtn.SetActive(false);
@@ -565,14 +564,14 @@ public class VehicalSelection : MonoBehaviour {
                 buyImage.SetActive(false);
             }
             priceTxt.text = VehicalPrices[BusNumber].ToString();
-            ss = "V" + BusNumber + "L" + 2;
-            if (PlayerPrefs.GetInt(ss) == 0) {
+            unlockKey = "V" + BusNumber + "L" + 2;
+            if (PlayerPrefs.GetInt(unlockKey) == 0) {
                 skinLock1.SetActive(true);
             } else {
                 skinLock1.SetActive(false);
             }
-            ss = "V" + BusNumber + "L" + 3;
-            if (PlayerPrefs.GetInt(ss) == 0) {
+            unlockKey = "V" + BusNumber + "L" + 3;
+            if (PlayerPrefs.GetInt(unlockKey) == 0) {
                 skinLock2.SetActive(true);
             } else {
                 skinLock2.SetActive(false);
@@ -582,8 +581,8 @@ public class VehicalSelection : MonoBehaviour {
             Busues[BusNumber].SetActive(false);
             BusNumber++;
             Busues[BusNumber].SetActive(true);
-            ss = "V" + BusNumber + "L";
-            if (PlayerPrefs.GetInt(ss) == 0) {
+            unlockKey = "V" + BusNumber + "L";
+            if (PlayerPrefs.GetInt(unlockKey) == 0) {
                 Lock.SetActive(true);
                 UnlockBtn.SetActive(true);
                 SkinBuyBtn.SetActive(false);
@@ -594,14 +593,14 @@ public class VehicalSelection : MonoBehaviour {
                 buyImage.SetActive(false);
             }
             priceTxt.text = VehicalPrices[BusNumber].ToString();
-            ss = "V" + BusNumber + "L" + 2;
-            if (PlayerPrefs.GetInt(ss) == 0) {
+            unlockKey = "V" + BusNumber + "L" + 2;
+            if (PlayerPrefs.GetInt(unlockKey) == 0) {
                 skinLock1.SetActive(true);
             } else {
                 skinLock1.SetActive(false);
             }
-            ss = "V" + BusNumber + "L" + 3;
-            if (PlayerPrefs.GetInt(ss) == 0) {
+            unlockKey = "V" + BusNumber + "L" + 3;
+            if (PlayerPrefs.GetInt(unlockKey) == 0) {
                 skinLock2.SetActive(true);
             } else {
                 skinLock2.SetActive(false);
@@ -611,8 +610,8 @@ public class VehicalSelection : MonoBehaviour {
             Busues[BusNumber].SetActive(false);
             BusNumber++;
             Busues[BusNumber].SetActive(true);
-            ss = "V" + BusNumber + "L";
-            if (PlayerPrefs.GetInt(ss) == 0) {
+            unlockKey = "V" + BusNumber + "L";
+            if (PlayerPrefs.GetInt(unlockKey) == 0) {
                 Lock.SetActive(true);
                 UnlockBtn.SetActive(true);
                 SkinBuyBtn.SetActive(false);
@@ -623,35 +622,35 @@ public class VehicalSelection : MonoBehaviour {
                 buyImage.SetActive(false);
             }
             priceTxt.text = VehicalPrices[BusNumber].ToString();
-            ss = "V" + BusNumber + "L" + 2;
-            if (PlayerPrefs.GetInt(ss) == 0) {
+            unlockKey = "V" + BusNumber + "L" + 2;
+            if (PlayerPrefs.GetInt(unlockKey) == 0) {
                 skinLock1.SetActive(true);
             } else {
                 skinLock1.SetActive(false);
             }
-            ss = "V" + BusNumber + "L" + 3;
-            if (PlayerPrefs.GetInt(ss) == 0) {
+            unlockKey = "V" + BusNumber + "L" + 3;
+            if (PlayerPrefs.GetInt(unlockKey) == 0) {
                 skinLock2.SetActive(true);
             } else {
                 skinLock2.SetActive(false);
             }
         }
         // Same thumbnail layout as in OnClickLeft.
-        temp = BusNumber * 3;
-        WeaponPlaces[0].sprite = WeaponImages[temp];
-        WeaponPlaces[1].sprite = WeaponImages[temp + 1];
-        WeaponPlaces[2].sprite = WeaponImages[temp + 2];
+        baseIndex = BusNumber * 3;
+        WeaponPlaces[0].sprite = WeaponImages[baseIndex];
+        WeaponPlaces[1].sprite = WeaponImages[baseIndex + 1];
+        WeaponPlaces[2].sprite = WeaponImages[baseIndex + 2];
     }
     /// <summary>
     /// Selects the base skin. The gun's own lock decides whether the price and padlock show.
     /// </summary>
     public void ClickFirstImage() {
-        temp = BusNumber * 3;
-        weaponMats[BusNumber].mainTexture = WeaponTexture[temp];
+        baseIndex = BusNumber * 3;
+        weaponMats[BusNumber].mainTexture = WeaponTexture[baseIndex];
         skinIndex = 0;
         SkinBuyBtn.SetActive(false);
-        ss = "V" + BusNumber + "L";
-        if (PlayerPrefs.GetInt(ss) == 0) {
+        unlockKey = "V" + BusNumber + "L";
+        if (PlayerPrefs.GetInt(unlockKey) == 0) {
             buyImage.SetActive(true);
             priceTxt.text = VehicalPrices[BusNumber].ToString();
             Lock.SetActive(true);
@@ -670,16 +669,15 @@ public class VehicalSelection : MonoBehaviour {
         }
         // The skin texture is applied before the lock check, so a locked skin can still be
         // previewed.
-        temp = BusNumber * 3;
-        temp += 1;
-        weaponMats[BusNumber].mainTexture = WeaponTexture[temp];
+        baseIndex = BusNumber * 3;
+        weaponMats[BusNumber].mainTexture = WeaponTexture[baseIndex + 1];
         skinIndex = 1;
-        ss = "V" + BusNumber + "L" + 2;
+        unlockKey = "V" + BusNumber + "L" + 2;
         // A locked skin shows its coin price and the skin buy button in place of the gun's buy
         // image.
-        if (PlayerPrefs.GetInt(ss) == 0) {
+        if (PlayerPrefs.GetInt(unlockKey) == 0) {
             buyImage.SetActive(false);
-            priceTxt.text = firstSKinPrice.ToString();
+            priceTxt.text = firstSkinPrice.ToString();
             SkinBuyBtn.SetActive(true);
             skinLock1.SetActive(true);
             Lock.SetActive(true);
@@ -696,12 +694,11 @@ public class VehicalSelection : MonoBehaviour {
             GameTools.AndroidToast("解锁枪支后才能解锁皮肤!");
             return;
         }
-        temp = BusNumber * 3;
-        temp += 2;
-        weaponMats[BusNumber].mainTexture = WeaponTexture[temp];
+        baseIndex = BusNumber * 3;
+        weaponMats[BusNumber].mainTexture = WeaponTexture[baseIndex + 2];
         skinIndex = 2;
-        ss = "V" + BusNumber + "L" + 3;
-        if (PlayerPrefs.GetInt(ss) == 0) {
+        unlockKey = "V" + BusNumber + "L" + 3;
+        if (PlayerPrefs.GetInt(unlockKey) == 0) {
             buyImage.SetActive(false);
             priceTxt.text = secondSkinPrice.ToString();
             SkinBuyBtn.SetActive(true);
@@ -721,8 +718,8 @@ public class VehicalSelection : MonoBehaviour {
     /// </summary>
     public void ResetTextures() {
         for (int i = 0; i < 7; i++) {
-            temp = BusNumber * 3;
-            weaponMats[BusNumber].mainTexture = WeaponTexture[temp];
+            baseIndex = BusNumber * 3;
+            weaponMats[BusNumber].mainTexture = WeaponTexture[baseIndex];
         }
         SkinBuyBtn.SetActive(false);
     }
@@ -734,18 +731,18 @@ public class VehicalSelection : MonoBehaviour {
     public void BuySkin2() {
         playercoins = PlayerPrefs.GetInt("PlayerCoins");
         if (skinIndex == 1) {
-            if (playercoins >= firstSKinPrice) {
-                playercoins -= firstSKinPrice;
+            if (playercoins >= firstSkinPrice) {
+                playercoins -= firstSkinPrice;
                 // The new balance is written before the skin flag. Both reach disk through the
                 // single Save at the end.
                 PlayerPrefs.SetInt("PlayerCoins", playercoins);
                 userCoin.text = playercoins.ToString();
-                ss = "V" + BusNumber + "L" + 2;
+                unlockKey = "V" + BusNumber + "L" + 2;
                 buyImage.SetActive(false);
                 skinLock1.SetActive(false);
                 SkinBuyBtn.SetActive(false);
                 Lock.SetActive(false);
-                PlayerPrefs.SetInt(ss, 1);
+                PlayerPrefs.SetInt(unlockKey, 1);
             } else {
                 // Not enough coins: the gun display is hidden and the insufficient-coins panel is
                 // shown. Nothing is charged.
@@ -757,12 +754,12 @@ public class VehicalSelection : MonoBehaviour {
                 playercoins -= secondSkinPrice;
                 PlayerPrefs.SetInt("PlayerCoins", playercoins);
                 userCoin.text = playercoins.ToString();
-                ss = "V" + BusNumber + "L" + 3;
+                unlockKey = "V" + BusNumber + "L" + 3;
                 buyImage.SetActive(false);
                 skinLock2.SetActive(false);
                 SkinBuyBtn.SetActive(false);
                 Lock.SetActive(false);
-                PlayerPrefs.SetInt(ss, 1);
+                PlayerPrefs.SetInt(unlockKey, 1);
             } else {
                 Guns.SetActive(false);
                 insufficent.SetActive(true);
@@ -784,21 +781,21 @@ public class VehicalSelection : MonoBehaviour {
         Debug.Log("解锁皮肤");
         GameTools.AndroidToast("恭喜您已解锁枪支皮肤!");
         if (skinIndex == 1) {
-            ss = "V" + BusNumber + "L" + 2;
+            unlockKey = "V" + BusNumber + "L" + 2;
             buyImage.SetActive(false);
             skinLock1.SetActive(false);
             SkinBuyBtn.SetActive(false);
             Lock.SetActive(false);
-            PlayerPrefs.SetInt(ss, 1);
+            PlayerPrefs.SetInt(unlockKey, 1);
             PlayerPrefs.Save();
         }
         else {
-            ss = "V" + BusNumber + "L" + 3;
+            unlockKey = "V" + BusNumber + "L" + 3;
             buyImage.SetActive(false);
             skinLock2.SetActive(false);
             SkinBuyBtn.SetActive(false);
             Lock.SetActive(false);
-            PlayerPrefs.SetInt(ss, 1);
+            PlayerPrefs.SetInt(unlockKey, 1);
         }
         PlayerPrefs.Save();
     }
