@@ -43,11 +43,11 @@ public class LevelSelection : MonoBehaviour {
        
                		
         for (int i = 0; i < Buttons.Length; i++) {
-			LeanTween.scale (Buttons [i], new Vector3(0,0,0), 0.2f);
+			LeanTween.scale (Buttons [i], Vector3.zero, 0.2f);
 		}
 
 		for (int i = 0; i < Buttons.Length; i++) {
-			LeanTween.scale (Buttons [i], new Vector3(1,1,1), 0.2f);
+			LeanTween.scale (Buttons [i], Vector3.one, 0.2f);
 		}
 		
 		// Coming back from a finished mission. Missions 5 and up sit on the second panel, so that
@@ -62,7 +62,7 @@ public class LevelSelection : MonoBehaviour {
 		}
         Debug.Log("点击光卡");
         // Re-selects the last chosen mission from the saved "MS" value, 0 when none was saved.
-        OnClickPlayMission(PlayerPrefs.GetInt("MS", 0)+string.Empty);
+        OnClickPlayMission(PlayerPrefs.GetInt("MS", 0).ToString());
 
     }
 
@@ -141,14 +141,14 @@ public class LevelSelection : MonoBehaviour {
 
         for (int i = 0; i < Buttons.Length; i++)
         {
-            LeanTween.scale(Buttons[i], new Vector3(0, 0, 0), 0.2f);
+            LeanTween.scale(Buttons[i], Vector3.zero, 0.2f);
         }
 
         Panel2.SetActive(true);
 
         for (int i = 5; i < 10; i++)
         {
-            LeanTween.scale(Buttons[i], new Vector3(1, 1, 1), 0.2f);
+            LeanTween.scale(Buttons[i], Vector3.one, 0.2f);
         }
     }
 
@@ -159,14 +159,14 @@ public class LevelSelection : MonoBehaviour {
 
         for (int i = 0; i < Buttons.Length; i++)
         {
-            LeanTween.scale(Buttons[i], new Vector3(0, 0, 0), 0.2f);
+            LeanTween.scale(Buttons[i], Vector3.zero, 0.2f);
         }
 
         Panel1.SetActive(true);
 
         for (int i = 0; i < 5; i++)
         {
-            LeanTween.scale(Buttons[i], new Vector3(1, 1, 1), 0.2f);
+            LeanTween.scale(Buttons[i], Vector3.one, 0.2f);
         }
     }
 

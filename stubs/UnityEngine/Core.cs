@@ -58,6 +58,8 @@ namespace UnityEngine
             this.y = y;
             this.z = z;
         }
+        public static Vector3 zero => new Vector3(0, 0, 0);
+        public static Vector3 one => new Vector3(1, 1, 1);
     }
 
     public struct Quaternion
