@@ -27,8 +27,7 @@ public class GameDataManager
     }
     public int GetUserCoin()
     {
-        int userCoins = PlayerPrefs.GetInt("PlayerCoins");
-        return userCoins;
+        return PlayerPrefs.GetInt("PlayerCoins");
     }
     /// <summary>
     /// Adds coinNum, which may be negative, to the stored balance. If the result would drop below
@@ -50,8 +49,7 @@ public class GameDataManager
 
     public int GetMission()
     {
-        int missionNum = PlayerPrefs.GetInt("Mission");
-        return missionNum;
+        return PlayerPrefs.GetInt("Mission");
     }
 
     /// <summary>
