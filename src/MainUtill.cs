@@ -289,12 +289,12 @@ public class MainUtill : MonoBehaviour {
 
 	public void refreshTxt(){
 		// All five coin labels show the same saved total.
-		int tempC = PlayerPrefs.GetInt ("PlayerCoins");
-		CoinsText1.text = tempC.ToString ();
-		CoinsText2.text = tempC.ToString ();
-		CoinsText3.text = tempC.ToString ();
-		CoinsText4.text = tempC.ToString ();
-		CoinsText5.text = tempC.ToString ();
+		int coins = PlayerPrefs.GetInt ("PlayerCoins");
+		CoinsText1.text = coins.ToString ();
+		CoinsText2.text = coins.ToString ();
+		CoinsText3.text = coins.ToString ();
+		CoinsText4.text = coins.ToString ();
+		CoinsText5.text = coins.ToString ();
 
 	}
 
